@@ -43,20 +43,28 @@ namespace WFC_CardPrint
             }
         }
 
-        public void UpdateLineNoDetail(WFC_PrintedLine PrintLine)
+        /// <summary>
+        /// SchemeKey 0 filters by ReportNo only. A nonzero key adds ReportNo and SchemeKey only
+        /// when ClsGeneral.ReportNo is 4; otherwise the clause stays empty.
+        /// </summary>
+        public string GetLineWhereClause(int ReportNo, int SchemeKey)
         {
             string WhereClause = "";
-            string SelQry = "";
-            int Lines, Heading;
-            // SchemeKey 0 filters by ReportNo only. A nonzero key adds ReportNo and SchemeKey only
-            // when ClsGeneral.ReportNo is 4; otherwise WhereClause stays empty.
-            if (PrintLine.SchemeKey == 0)
-                WhereClause = " and ReportNo=" + PrintLine.ReportNo + " ";
+            if (SchemeKey == 0)
+                WhereClause = " and ReportNo=" + ReportNo + " ";
             else
             {
                 if (ClsGeneral.ReportNo == 4)
-                    WhereClause = " and ReportNo=" + PrintLine.ReportNo + " and SchemeKey=" + PrintLine.SchemeKey + " ";
+                    WhereClause = " and ReportNo=" + ReportNo + " and SchemeKey=" + SchemeKey + " ";
             }
+            return WhereClause;
+        }
+
+        public void UpdateLineNoDetail(WFC_PrintedLine PrintLine)
+        {
+            string WhereClause = GetLineWhereClause(PrintLine.ReportNo, PrintLine.SchemeKey);
+            string SelQry = "";
+            int Lines, Heading;
 
             Lines = 0;
             Heading = 0;
@@ -190,12 +198,19 @@ namespace WFC_CardPrint
         {
             using (SqlConnection sqlcon = new SqlConnection(ClsGeneral.ConStr))
             {
-                string UpdQry = "";
+                // The registration's printed lines for the report (and scheme) are removed, so
+                // that the next print starts the count again with the page header.
+                string UpdQry = "delete from WFC_PrintedLine where LabRegNo=@LabRegNo and ReportNo=@ReportNo";
+                if (PrintLine.SchemeKey > 0)
+                    UpdQry += " and SchemeKey=@SchemeKey";
                 sqlcon.Open();
                 SqlCommand sqlcmd = new SqlCommand();
                 sqlcmd.CommandType = System.Data.CommandType.Text;
                 sqlcmd.Connection = sqlcon;
                 sqlcmd.CommandText = UpdQry;
+                sqlcmd.Parameters.AddWithValue("@LabRegNo", PrintLine.LabRegNo ?? "");
+                sqlcmd.Parameters.AddWithValue("@ReportNo", PrintLine.ReportNo);
+                sqlcmd.Parameters.AddWithValue("@SchemeKey", PrintLine.SchemeKey);
                 sqlcmd.ExecuteNonQuery();
             }
         }

@@ -130,12 +130,13 @@ namespace WFC_CardPrint
                     if (HWLabRegNo.Length > 0)
                     {
                         // The partner's table is chosen from the partner's own registration
-                        // number, since it may belong to another district.
+                        // number, since it may belong to another district, and the partner's row
+                        // is read from it.
                         tablename = getTableName(HWLabRegNo);
                         string HWMDistQuery = "select (TempBlock+', '+DistrictName)OfficeDetail from " + tablename + " A ";
                         HWMDistQuery += "inner join Gen_DistrictMst B on A.TempDistKey=B.DistrictKey ";
                         HWMDistQuery += " where LabRegNo =@LabRegNo";
-                        ReportParameter HWMDist = new ReportParameter("HWMDist", GetScalarValue(HWMDistQuery, new SqlParameter("@LabRegNo", LabRegNO)));
+                        ReportParameter HWMDist = new ReportParameter("HWMDist", GetScalarValue(HWMDistQuery, new SqlParameter("@LabRegNo", HWLabRegNo)));
                         reportViewer2.LocalReport.SetParameters(HWMDist);
                     }
                     else
@@ -516,8 +517,8 @@ namespace WFC_CardPrint
                     "|MobileNo-" + dt.Rows[0]["MobileNo"].ToString() + "";
                 string stringText = qrcodedata;
                 QRCodeGenerator _qrCode = new QRCodeGenerator();
-                QRCodeGenerator.QRCode _qrCodeImage = _qrCode.CreateQrCode(stringText, QRCodeGenerator.ECCLevel.H);
-                Bitmap objBitmap = _qrCodeImage.GetGraphic(20);
+                QRCodeData _qrCodeData = _qrCode.CreateQrCode(stringText, QRCodeGenerator.ECCLevel.H);
+                Bitmap objBitmap = new QRCode(_qrCodeData).GetGraphic(20);
                 // The old image is deleted first, and also in the catch, so a failed run leaves no
                 // file behind. Otherwise the report could show the QR code of the previously
                 // printed worker.
