@@ -74,7 +74,9 @@ namespace WFC_CardPrint
                 PrintCardForm objPrintCard = ReportIndex == 3
                     ? new PrintCardForm(ReportPath, DataSetNames[ReportIndex], args[3], args[4])
                     : new PrintCardForm(ReportPath, DataSetNames[ReportIndex], args[3]);
-                Application.Run(objPrintCard);
+                // Shown modally, so the program ends when the form closes, also when it closes
+                // itself while one of its dialogs is still open.
+                objPrintCard.ShowDialog();
             }
         }
     }
