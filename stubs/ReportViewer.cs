@@ -50,14 +50,9 @@ namespace Microsoft.Reporting.WinForms
             DataSources = new List<ReportDataSource>();
         }
 
-        internal XElement Definition()
-        {
-            return XElement.Load(ReportPath);
-        }
-
         internal IEnumerable<XElement> Elements(string name)
         {
-            return Definition().Descendants().Where(e => e.Name.LocalName == name);
+            return XElement.Load(ReportPath).Descendants().Where(e => e.Name.LocalName == name);
         }
 
         public void SetParameters(ReportParameter parameter)
