@@ -39,12 +39,16 @@ namespace WFC_CardPrint.Tests
                 values ('UK07000009','Sita Devi','1988-01-02 00:00:00','2020-02-03 00:00:00','Haldwani',7);");
         }
 
-        public static void Sql(string sql)
+        /// <summary>Runs sql, with values given in order to its ? parameters.</summary>
+        public static void Sql(string sql, params object[] values)
         {
             using (SqliteConnection con = new SqliteConnection(ClsGeneral.ConStr))
             {
                 con.Open();
-                new SqliteCommand(sql, con).ExecuteNonQuery();
+                SqliteCommand cmd = new SqliteCommand(sql, con);
+                foreach (object value in values)
+                    cmd.Parameters.Add(new SqliteParameter { Value = value });
+                cmd.ExecuteNonQuery();
             }
         }
 
@@ -59,17 +63,20 @@ namespace WFC_CardPrint.Tests
 
         /// <summary>
         /// Starts WFC_CardPrint.exe with args; each step handles the first open form it accepts
-        /// (returns true for), in order. Fails when a step is left over.
+        /// (returns true for), in order. Fails when a step is left over, or when the forms are still
+        /// open at the deadline (they are closed then, so the run ends).
         /// </summary>
         public static void Run(string[] args, params Func<Form, bool>[] steps)
         {
             Queue<Func<Form, bool>> pending = new Queue<Func<Form, bool>>(steps);
             DateTime deadline = DateTime.Now.AddSeconds(30);
+            bool timedOut = false;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
                 if (DateTime.Now > deadline)
                 {
+                    timedOut = true;
                     foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToList())
                         form.Close();
                     return;
@@ -88,6 +95,7 @@ namespace WFC_CardPrint.Tests
                 timer.Stop();
             }
             Assert.True(pending.Count == 0, pending.Count + " step(s) not reached");
+            Assert.False(timedOut, "forms still open at the deadline");
         }
 
         public static void Click(Control parent, string text)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Reporting.WinForms;
 using WFC_CardPrint.EntryForms;
 using Xunit;
@@ -8,11 +9,13 @@ namespace WFC_CardPrint.Tests
 {
     public class SchemePageTests
     {
-        static void NewApplication(int schemeKey, string columns, string values)
+        /// <summary>An approved application for the scheme, key 40 + schemeKey, with values for the columns given.</summary>
+        static void NewApplication(int schemeKey, string columns, params object[] values)
         {
             Jobs.Sql("insert into BOC_SchemeAppMst (SchemeAppKey,SchemeKey,LabRegNo,AppNo,AppDate,StatusText,DeclationReceivePassbook" + columns +
-                ") values (" + (40 + schemeKey) + "," + schemeKey + ",'UK05000001','APP-" + schemeKey + "','2024-03-01 10:00:00','Approved',1" + values + ")");
-            Jobs.Sql("insert into BOC_SchemeAppDetail (SchemeAppKey,DateByDLC) values (" + (40 + schemeKey) + ",'2024-03-20 00:00:00')");
+                ") values (?,?,'UK05000001',?,'2024-03-01 10:00:00','Approved',1" + string.Concat(Enumerable.Repeat(",?", values.Length)) + ")",
+                new object[] { 40 + schemeKey, schemeKey, "APP-" + schemeKey }.Concat(values).ToArray());
+            Jobs.Sql("insert into BOC_SchemeAppDetail (SchemeAppKey,DateByDLC) values (?,'2024-03-20 00:00:00')", 40 + schemeKey);
         }
 
         static void Scan(string template)
@@ -40,7 +43,7 @@ namespace WFC_CardPrint.Tests
         {
             Jobs.NewDatabase();
             File.Delete(@"D:\49.jpg");
-            NewApplication(9, ",NamiDautherStudent,MarriageDate,MarriageRegNo,MarriageRegDate", ",'Geeta','2024-02-10 00:00:00','MR-77','2024-02-15 00:00:00'");
+            NewApplication(9, ",NamiDautherStudent,MarriageDate,MarriageRegNo,MarriageRegDate", "Geeta", "2024-02-10 00:00:00", "MR-77", "2024-02-15 00:00:00");
             PrintVerified("9", viewer =>
             {
                 var row = Jobs.Rows(viewer).Rows[0];
@@ -61,7 +64,7 @@ namespace WFC_CardPrint.Tests
         public void UnmatchedFingerShowsTheMessageAndClosesWithNothingGiven()
         {
             Jobs.NewDatabase();
-            NewApplication(9, "", "");
+            NewApplication(9, "");
             Scan("FINGER-SOMEONE-ELSE");
             Jobs.Run(Jobs.Args("Scheme", Jobs.Worker, "9"),
                 Jobs.Answer("Verify Labour Bio-Metric First", "Yes"),
@@ -76,7 +79,7 @@ namespace WFC_CardPrint.Tests
         public void DeathAssistanceShowsOtherNomineeAsYesOrNo()
         {
             Jobs.NewDatabase();
-            NewApplication(4, ",IsOtherNominee,BankName,IFSCCode", ",'True','State Bank','SBIN0001'");
+            NewApplication(4, ",IsOtherNominee,BankName,IFSCCode", "True", "State Bank", "SBIN0001");
             Jobs.Sql("insert into BOC_SchemeAppMst (SchemeAppKey,SchemeKey,LabRegNo,StatusText,IsOtherNominee) values (50,4,'UK05000001','Approved','False')");
             Jobs.Sql("insert into BOC_SchemeAppDetail (SchemeAppKey) values (50)");
             PrintVerified("4", viewer =>
@@ -92,7 +95,7 @@ namespace WFC_CardPrint.Tests
         public void MaternityAssistanceShowsTheBirthDateAlone()
         {
             Jobs.NewDatabase();
-            NewApplication(10, ",BirthDate,BirthRegNo,BirthRegDate", ",'2024-01-05 08:30:00','BR-5','2024-01-09 00:00:00'");
+            NewApplication(10, ",BirthDate,BirthRegNo,BirthRegDate", "2024-01-05 08:30:00", "BR-5", "2024-01-09 00:00:00");
             PrintVerified("10", viewer =>
             {
                 Assert.Equal("2024-01-05", Jobs.Rows(viewer).Rows[0]["MBC"]);
@@ -107,7 +110,7 @@ namespace WFC_CardPrint.Tests
         public void EveryKindOfSchemeRunsOnTheSchema(string schemeKey, string column, string expected)
         {
             Jobs.NewDatabase();
-            NewApplication(int.Parse(schemeKey), ",Class,FinYear", ",'8','2023-24'");
+            NewApplication(int.Parse(schemeKey), ",Class,FinYear", "8", "2023-24");
             PrintVerified(schemeKey, viewer =>
             {
                 var row = Jobs.Rows(viewer).Rows[0];
