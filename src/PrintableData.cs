@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace WFC_CardPrint
@@ -38,15 +37,15 @@ namespace WFC_CardPrint
         private void btnPrint_Click(object sender, EventArgs e)
         {
             dgvData.EndEdit();
-            int[] checkedRows = Enumerable.Range(0, dtPrintable.Rows.Count).Where(i => (bool)dtPrintable.Rows[i]["Print"]).ToArray();
-            if (checkedRows.Length > 0)
+            DataSet dsPrintable = dsData.Clone();
+            foreach (DataRow dr in dtPrintable.Rows)
             {
-                DataSet dsPrintable = dsData.Clone();
-                foreach (int i in checkedRows)
-                    dsPrintable.Tables[0].ImportRow(dsData.Tables[0].Rows[i]);
-                ClsGeneral.setRenewalPrintableData = dsPrintable;
+                if ((bool)dr["Print"])
+                    dsPrintable.Tables[0].ImportRow(dsData.Tables[0].Rows[dtPrintable.Rows.IndexOf(dr)]);
             }
-            ClsGeneral.LineNo = checkedRows.Length > 0 ? checkedRows.Length : dtPrintable.Rows.Count;
+            if (dsPrintable.Tables[0].Rows.Count > 0)
+                ClsGeneral.setRenewalPrintableData = dsPrintable;
+            ClsGeneral.LineNo = dsPrintable.Tables[0].Rows.Count > 0 ? dsPrintable.Tables[0].Rows.Count : dtPrintable.Rows.Count;
 
             // The lines already printed for this registration, report and scheme, found as
             // UpdateLineNoDetail finds the row it adds to.
