@@ -15,8 +15,7 @@ namespace Microsoft.Reporting.WinForms
 {
     public enum ProcessingMode
     {
-        Local,
-        Remote
+        Local
     }
 
     public class ReportDataSource

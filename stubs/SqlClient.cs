@@ -39,7 +39,6 @@ namespace System.Data.SqlClient
     {
         public string ParameterName { get; set; }
         public object Value { get; set; }
-        public SqlDbType SqlDbType { get; set; }
 
         public SqlParameter(string parameterName, object value)
         {
@@ -59,9 +58,7 @@ namespace System.Data.SqlClient
 
         public SqlParameter Add(string parameterName, SqlDbType sqlDbType)
         {
-            SqlParameter parameter = AddWithValue(parameterName, null);
-            parameter.SqlDbType = sqlDbType;
-            return parameter;
+            return AddWithValue(parameterName, null);
         }
     }
 
@@ -197,14 +194,12 @@ namespace System.Data.SqlClient
                 string type = Convert.ToString(args[0]).ToLowerInvariant();
                 if (type == "date")
                     return ToDate(args[1]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-                if (args.Length > 2 && Convert.ToInt32(args[2]) == 103)
-                    return ToDate(args[1]).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-                return Convert.ToString(args[1], CultureInfo.InvariantCulture);
+                return ToDate(args[1]).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             }
         }
 
         /// <summary>
-        /// DATEDIFF(part, a, b) counts the year, month or day boundaries crossed from a to b.
+        /// DATEDIFF(YY, a, b) counts the year boundaries crossed from a to b.
         /// </summary>
         [SqliteFunction(Name = "DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
         class DateDiffFunction : SqliteFunction
@@ -213,25 +208,12 @@ namespace System.Data.SqlClient
             {
                 if (args[1] is DBNull || args[2] is DBNull)
                     return DBNull.Value;
-                DateTime from = ToDate(args[1]), to = ToDate(args[2]);
-                switch (Convert.ToString(args[0]).ToLowerInvariant())
-                {
-                    case "yy":
-                    case "yyyy":
-                    case "year":
-                        return to.Year - from.Year;
-                    case "mm":
-                    case "m":
-                    case "month":
-                        return (to.Year - from.Year) * 12 + to.Month - from.Month;
-                    default:
-                        return (int)(to.Date - from.Date).TotalDays;
-                }
+                return ToDate(args[2]).Year - ToDate(args[1]).Year;
             }
         }
 
         /// <summary>
-        /// DATEADD(part, n, d) adds n years, months or days to d.
+        /// DATEADD(mm, n, d) adds n months to d.
         /// </summary>
         [SqliteFunction(Name = "DATEADD", Arguments = 3, FuncType = FunctionType.Scalar)]
         class DateAddFunction : SqliteFunction
@@ -240,21 +222,7 @@ namespace System.Data.SqlClient
             {
                 if (args[2] is DBNull)
                     return DBNull.Value;
-                DateTime date = ToDate(args[2]);
-                int number = Convert.ToInt32(args[1]);
-                switch (Convert.ToString(args[0]).ToLowerInvariant())
-                {
-                    case "yy":
-                    case "yyyy":
-                    case "year":
-                        return FromDate(date.AddYears(number));
-                    case "mm":
-                    case "m":
-                    case "month":
-                        return FromDate(date.AddMonths(number));
-                    default:
-                        return FromDate(date.AddDays(number));
-                }
+                return FromDate(ToDate(args[2]).AddMonths(Convert.ToInt32(args[1])));
             }
         }
     }
