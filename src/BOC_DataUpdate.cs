@@ -19,27 +19,30 @@ namespace WFC_CardPrint
         {
             try
             {
-                SqlConnection sqlcon = new SqlConnection(ClsGeneral.ConStr);
-                sqlcon.Open();
-                SqlCommand sqlcmd = new SqlCommand();
-                sqlcmd.CommandType = System.Data.CommandType.Text;
-                sqlcmd.Connection = sqlcon;
-                sqlcmd.CommandText = "Insert into WFC_SMC_DataProcessingDetails (LabRegNo,StatusText,CardPrintDates,UserName,SystemIP,SystemName,WFC_Code,CardPrinted,CardPrintType) values (@LabRegNo,@StatusText,@CardPrintDates,@UserName,@SystemIP,@SystemName,@WFC_Code,@CardPrinted,@CardPrintType)";
-                sqlcmd.Parameters.Add("@LabRegNo", System.Data.SqlDbType.VarChar).Value = wfc.LabRegNo;
-                sqlcmd.Parameters.Add("@StatusText", System.Data.SqlDbType.VarChar).Value = wfc.StatusText;
-                sqlcmd.Parameters.Add("@CardPrintDates", System.Data.SqlDbType.VarChar).Value = wfc.CardPrintDates;
-                sqlcmd.Parameters.Add("@SystemIP", System.Data.SqlDbType.VarChar).Value = wfc.SystemIP;
-                sqlcmd.Parameters.Add("@SystemName", System.Data.SqlDbType.NVarChar).Value = wfc.SystemName;
-                sqlcmd.Parameters.Add("@WFC_Code", System.Data.SqlDbType.VarChar).Value = wfc.WFC_Code;
-                sqlcmd.Parameters.Add("@CardPrinted", System.Data.SqlDbType.Bit).Value = wfc.CardPrinted;
-                sqlcmd.Parameters.Add("@UserName", System.Data.SqlDbType.VarChar).Value = wfc.UserName;
-                sqlcmd.Parameters.Add("@CardPrintType", System.Data.SqlDbType.VarChar).Value = wfc.CardPrintType;
-                sqlcmd.ExecuteNonQuery();
-                sqlcon.Close();
+                using (SqlConnection sqlcon = new SqlConnection(ClsGeneral.ConStr))
+                {
+                    sqlcon.Open();
+                    SqlCommand sqlcmd = new SqlCommand();
+                    sqlcmd.CommandType = System.Data.CommandType.Text;
+                    sqlcmd.Connection = sqlcon;
+                    sqlcmd.CommandText = "Insert into WFC_SMC_DataProcessingDetails (LabRegNo,StatusText,CardPrintDates,UserName,SystemIP,SystemName,WFC_Code,CardPrinted,CardPrintType) values (@LabRegNo,@StatusText,@CardPrintDates,@UserName,@SystemIP,@SystemName,@WFC_Code,@CardPrinted,@CardPrintType)";
+                    sqlcmd.Parameters.Add("@LabRegNo", System.Data.SqlDbType.VarChar).Value = wfc.LabRegNo;
+                    sqlcmd.Parameters.Add("@StatusText", System.Data.SqlDbType.VarChar).Value = wfc.StatusText;
+                    sqlcmd.Parameters.Add("@CardPrintDates", System.Data.SqlDbType.VarChar).Value = wfc.CardPrintDates;
+                    sqlcmd.Parameters.Add("@SystemIP", System.Data.SqlDbType.VarChar).Value = wfc.SystemIP;
+                    sqlcmd.Parameters.Add("@SystemName", System.Data.SqlDbType.NVarChar).Value = wfc.SystemName;
+                    sqlcmd.Parameters.Add("@WFC_Code", System.Data.SqlDbType.VarChar).Value = wfc.WFC_Code;
+                    sqlcmd.Parameters.Add("@CardPrinted", System.Data.SqlDbType.Bit).Value = wfc.CardPrinted;
+                    sqlcmd.Parameters.Add("@UserName", System.Data.SqlDbType.VarChar).Value = wfc.UserName;
+                    sqlcmd.Parameters.Add("@CardPrintType", System.Data.SqlDbType.VarChar).Value = wfc.CardPrintType;
+                    sqlcmd.ExecuteNonQuery();
+                    sqlcon.Close();
+                }
             }
             catch (Exception)
             {
-
+                // The caller shows the error, so a print that was not logged is not taken as logged.
+                throw;
             }
         }
 
@@ -83,6 +86,10 @@ namespace WFC_CardPrint
                         Lines = Lines + PrintLine.Lines;
                         Heading = Heading + PrintLine.Heading;
                         SelQry = " update WFC_PrintedLine set Heading=" + Heading + ",Lines=" + Lines + " where LabRegNo=@LabRegNo " + WhereClause + "";
+                        // The same scheme filter as GetExistingLineInfo's select, so other schemes'
+                        // rows keep their counts.
+                        if (ClsGeneral.SchemeKey != "0" && ClsGeneral.ReportNo != 6 && ClsGeneral.ReportNo != 5)
+                            SelQry += " and SchemeKey=@SchemeKey";
                     }
                     else
                     {
@@ -111,6 +118,7 @@ namespace WFC_CardPrint
                 sqlcmd.CommandText = SelQry;
                 // A null LabRegNo is sent as an empty string.
                 sqlcmd.Parameters.AddWithValue("@LabRegNo", PrintLine.LabRegNo ?? "");
+                sqlcmd.Parameters.AddWithValue("@SchemeKey", ClsGeneral.SchemeKey ?? "");
                 sqlcmd.ExecuteNonQuery();
             }
 

@@ -24,9 +24,11 @@ namespace WFC_CardPrint
             if (savedialog.ShowDialog() == DialogResult.OK)
             {
                 string foldername = "D:\\LabourPic.jpg";
-                FileStream fstream = new FileStream(foldername, FileMode.Create);
-                image.Save(fstream, System.Drawing.Imaging.ImageFormat.Jpeg);
-                fstream.Close();
+                using (FileStream fstream = new FileStream(foldername, FileMode.Create))
+                {
+                    image.Save(fstream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    fstream.Close();
+                }
             }
         }
         /// <summary>
@@ -40,9 +42,11 @@ namespace WFC_CardPrint
             {
 
                 Imagestreem = "D:\\"+ SchemeAppKey + ".jpg";
-                FileStream fstream = new FileStream(Imagestreem, FileMode.Create);
-                image.Save(fstream, System.Drawing.Imaging.ImageFormat.Jpeg);
-                fstream.Close();
+                using (FileStream fstream = new FileStream(Imagestreem, FileMode.Create))
+                {
+                    image.Save(fstream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    fstream.Close();
+                }
             }
             return Imagestreem;
         }

@@ -516,24 +516,27 @@ namespace WFC_CardPrint
                     "|AadhaarCardNo-" + dt.Rows[0]["AadhaarCardNo"].ToString() +
                     "|MobileNo-" + dt.Rows[0]["MobileNo"].ToString() + "";
                 string stringText = qrcodedata;
-                QRCodeGenerator _qrCode = new QRCodeGenerator();
-                QRCodeData _qrCodeData = _qrCode.CreateQrCode(stringText, QRCodeGenerator.ECCLevel.H);
-                Bitmap objBitmap = new QRCode(_qrCodeData).GetGraphic(20);
-                // The old image is deleted first, and also in the catch, so a failed run leaves no
-                // file behind. Otherwise the report could show the QR code of the previously
-                // printed worker.
-                if (File.Exists(@"D:\QRCode1.png"))
+                using (QRCodeGenerator _qrCode = new QRCodeGenerator())
+                using (QRCodeData _qrCodeData = _qrCode.CreateQrCode(stringText, QRCodeGenerator.ECCLevel.H))
+                using (Bitmap objBitmap = new QRCode(_qrCodeData).GetGraphic(20))
                 {
-                    File.Delete(@"D:\QRCode1.png");//delete image  
+                    // The old image is deleted first, and also in the catch, so a failed run leaves
+                    // no file behind. Otherwise the report could show the QR code of the previously
+                    // printed worker.
+                    if (File.Exists(@"D:\QRCode1.png"))
+                    {
+                        File.Delete(@"D:\QRCode1.png");//delete image  
+                    }
+                    objBitmap.Save(@"D:\QRCode1.png", System.Drawing.Imaging.ImageFormat.Png);
                 }
-                objBitmap.Save(@"D:\QRCode1.png", System.Drawing.Imaging.ImageFormat.Png);
             }
-            catch (Exception)
+            catch (Exception er)
             {
                 if (File.Exists(@"D:\QRCode1.png"))
                 {
                     File.Delete(@"D:\QRCode1.png");//delete image  
                 }
+                MessageBox.Show("QR Code Not Generated!\n" + er.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         public DataSet GetRenewalData()
@@ -725,6 +728,7 @@ namespace WFC_CardPrint
             }
             catch (Exception er)
             {
+                MessageBox.Show(er.Message, "Error:, Pls Try again");
             }
         }
 
