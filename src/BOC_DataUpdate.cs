@@ -85,7 +85,7 @@ namespace WFC_CardPrint
                         Heading = (Convert.ToString(dtLineData.Rows[0]["Heading"]).Length > 0) ? Convert.ToInt32(dtLineData.Rows[0]["Heading"]) : 0;
                         Lines = Lines + PrintLine.Lines;
                         Heading = Heading + PrintLine.Heading;
-                        SelQry = " update WFC_PrintedLine set Heading=" + Heading + ",Lines=" + Lines + " where LabRegNo=@LabRegNo " + WhereClause + "";
+                        SelQry = " update WFC_PrintedLine set Heading=" + Heading + ",Lines=" + Lines + " where LabRegNo=@LabRegNo " + WhereClause;
                         // The same scheme filter as GetExistingLineInfo's select, so other schemes'
                         // rows keep their counts.
                         if (ClsGeneral.SchemeKey != "0" && ClsGeneral.ReportNo != 6 && ClsGeneral.ReportNo != 5)

@@ -443,7 +443,7 @@ namespace WFC_CardPrint
                     {
                         // Keeps only the text before the first space, which drops any time part
                         // from the date.
-                        dr["MBC"] = Convert.ToString(dr["MBC"]).Split(' ')[0] ?? "";
+                        dr["MBC"] = Convert.ToString(dr["MBC"]).Split(' ')[0];
                     }
                 }
             }
@@ -514,10 +514,9 @@ namespace WFC_CardPrint
                 string qrcodedata = "LabourName-" + dt.Rows[0]["LabourNameEng"].ToString() +
                     "|LabRegNo-" + dt.Rows[0]["LabRegNo"].ToString() +
                     "|AadhaarCardNo-" + dt.Rows[0]["AadhaarCardNo"].ToString() +
-                    "|MobileNo-" + dt.Rows[0]["MobileNo"].ToString() + "";
-                string stringText = qrcodedata;
+                    "|MobileNo-" + dt.Rows[0]["MobileNo"].ToString();
                 using (QRCodeGenerator _qrCode = new QRCodeGenerator())
-                using (QRCodeData _qrCodeData = _qrCode.CreateQrCode(stringText, QRCodeGenerator.ECCLevel.H))
+                using (QRCodeData _qrCodeData = _qrCode.CreateQrCode(qrcodedata, QRCodeGenerator.ECCLevel.H))
                 using (Bitmap objBitmap = new QRCode(_qrCodeData).GetGraphic(20))
                 {
                     // The old image is deleted first, and also in the catch, so a failed run leaves
@@ -662,7 +661,7 @@ namespace WFC_CardPrint
             {
                 WFC_SMC_DataProcessingDetails ObjSMCProc = new WFC_SMC_DataProcessingDetails();
                 ObjSMCProc.CardPrintDates = DateTime.Now.ToString();
-                ObjSMCProc.CardPrinted = CardPrinted; ;
+                ObjSMCProc.CardPrinted = CardPrinted;
                 ObjSMCProc.LabRegNo = LabRegNO;
                 ObjSMCProc.StatusText = StatusText;
                 try
@@ -671,7 +670,7 @@ namespace WFC_CardPrint
                     // stored so the log row is still written.
                     ObjSMCProc.SystemIP = Dns.GetHostByName(Dns.GetHostName()).AddressList[0].ToString();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     ObjSMCProc.SystemIP = "";
                 }
