@@ -208,14 +208,14 @@ namespace WFC_CardPrint
             {
                 // The registration's printed lines for the report (and scheme) are removed, so
                 // that the next print starts the count again with the page header.
-                string UpdQry = "delete from WFC_PrintedLine where LabRegNo=@LabRegNo and ReportNo=@ReportNo";
+                string DelQry = "delete from WFC_PrintedLine where LabRegNo=@LabRegNo and ReportNo=@ReportNo";
                 if (PrintLine.SchemeKey > 0)
-                    UpdQry += " and SchemeKey=@SchemeKey";
+                    DelQry += " and SchemeKey=@SchemeKey";
                 sqlcon.Open();
                 SqlCommand sqlcmd = new SqlCommand();
                 sqlcmd.CommandType = System.Data.CommandType.Text;
                 sqlcmd.Connection = sqlcon;
-                sqlcmd.CommandText = UpdQry;
+                sqlcmd.CommandText = DelQry;
                 sqlcmd.Parameters.AddWithValue("@LabRegNo", PrintLine.LabRegNo ?? "");
                 sqlcmd.Parameters.AddWithValue("@ReportNo", PrintLine.ReportNo);
                 sqlcmd.Parameters.AddWithValue("@SchemeKey", PrintLine.SchemeKey);

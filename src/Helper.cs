@@ -23,8 +23,8 @@ namespace WFC_CardPrint
             savedialog.Filter = "Image (.jpg)|*.jpg";
             if (savedialog.ShowDialog() == DialogResult.OK)
             {
-                string foldername = "D:\\LabourPic.jpg";
-                using (FileStream fstream = new FileStream(foldername, FileMode.Create))
+                string ImagePath = "D:\\LabourPic.jpg";
+                using (FileStream fstream = new FileStream(ImagePath, FileMode.Create))
                 {
                     image.Save(fstream, System.Drawing.Imaging.ImageFormat.Jpeg);
                     fstream.Close();
@@ -37,18 +37,18 @@ namespace WFC_CardPrint
         /// </summary>
         public static string SaveImageCapture(Image image, string SchemeAppKey)
         {
-            string Imagestreem = "";
+            string ImagePath = "";
             if (SchemeAppKey.Length > 0)
             {
 
-                Imagestreem = "D:\\"+ SchemeAppKey + ".jpg";
-                using (FileStream fstream = new FileStream(Imagestreem, FileMode.Create))
+                ImagePath = "D:\\"+ SchemeAppKey + ".jpg";
+                using (FileStream fstream = new FileStream(ImagePath, FileMode.Create))
                 {
                     image.Save(fstream, System.Drawing.Imaging.ImageFormat.Jpeg);
                     fstream.Close();
                 }
             }
-            return Imagestreem;
+            return ImagePath;
         }
     }
 }

@@ -100,8 +100,8 @@ namespace WFC_CardPrint
                 {
 
                     // The district key from the worker's row feeds the serial number lookup.
-                    string SerialKey = GetScalarValue("select TempDistKey from " + ClsGeneral.DynamicTableName + " where LabRegNo=@LabRegNo", new SqlParameter("@LabRegNo", LabRegNO));
-                    string SerialNumber = GenerateSerialNumber(SerialKey);
+                    string DistKey = GetScalarValue("select TempDistKey from " + ClsGeneral.DynamicTableName + " where LabRegNo=@LabRegNo", new SqlParameter("@LabRegNo", LabRegNO));
+                    string SerialNumber = GenerateSerialNumber(DistKey);
                     if (SerialNumber.Length == 0)
                     {
                         MessageBox.Show("Serial Number Not Generated!\nTry after some time", "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -178,9 +178,9 @@ namespace WFC_CardPrint
             // or fewer, or a missing row (which gives ""), asks for a new number for the district
             // and its division instead. This lookup uses ClsGeneral.LabRegNo, not the form's
             // LabRegNO.
-            string SerialKey = GetScalarValue("select AppFormNo from " + ClsGeneral.DynamicTableName + " where LabRegNo=@LabRegNo", new SqlParameter("@LabRegNo", ClsGeneral.LabRegNo ?? (object)DBNull.Value));
-            if (SerialKey.Length > 10)
-                return SerialKey;
+            string AppFormNo = GetScalarValue("select AppFormNo from " + ClsGeneral.DynamicTableName + " where LabRegNo=@LabRegNo", new SqlParameter("@LabRegNo", ClsGeneral.LabRegNo ?? (object)DBNull.Value));
+            if (AppFormNo.Length > 10)
+                return AppFormNo;
             DataTable dt = ClsGeneral.getPassbookSerialNo(DistKey, "I", GetScalarValue("select DivisionKey from Gen_DistrictMst where DistrictKey=@DistrictKey", new SqlParameter("@DistrictKey", DistKey ?? (object)DBNull.Value)));
             if (dt.Rows.Count > 0)
             {
@@ -275,7 +275,7 @@ namespace WFC_CardPrint
             return ds;
         }
 
-        public string GetSchemeQuery(string SchemeKeyKey)
+        public string GetSchemeQuery(string schemeKey)
         {
             string Query = "";
             // The switch reads the SchemeKey field, not the argument. Every branch returns only
@@ -515,9 +515,9 @@ namespace WFC_CardPrint
                     "|LabRegNo-" + dt.Rows[0]["LabRegNo"].ToString() +
                     "|AadhaarCardNo-" + dt.Rows[0]["AadhaarCardNo"].ToString() +
                     "|MobileNo-" + dt.Rows[0]["MobileNo"].ToString();
-                using (QRCodeGenerator _qrCode = new QRCodeGenerator())
-                using (QRCodeData _qrCodeData = _qrCode.CreateQrCode(qrcodedata, QRCodeGenerator.ECCLevel.H))
-                using (Bitmap objBitmap = new QRCode(_qrCodeData).GetGraphic(20))
+                using (QRCodeGenerator qrGenerator = new QRCodeGenerator())
+                using (QRCodeData qrCodeData = qrGenerator.CreateQrCode(qrcodedata, QRCodeGenerator.ECCLevel.H))
+                using (Bitmap objBitmap = new QRCode(qrCodeData).GetGraphic(20))
                 {
                     // The old image is deleted first, and also in the catch, so a failed run leaves
                     // no file behind. Otherwise the report could show the QR code of the previously
